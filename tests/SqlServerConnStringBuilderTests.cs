@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Com.Dordaren.Common;
 using Com.Dordaren.SqlServerUtility.UI;
 using Xunit;
