@@ -57,7 +57,7 @@ namespace Com.Dordaren.InstallerActions
             add = connectionStrings.SelectSingleNode(string.Format("./add[@name='{0}']", name)) as XmlElement;
 
             // When no add element has the given name, this returns null instead of throwing.
-            if (!(add is object))
+            if (add == null)
             {
                 return null;
             }
@@ -79,9 +79,9 @@ namespace Com.Dordaren.InstallerActions
             add = connectionStrings.SelectSingleNode(string.Format("./add[@name='{0}']", name)) as XmlElement;
 
             // A null value removes an existing entry and adds nothing when none exists.
-            if (!(add is object))
+            if (add == null)
             {
-                if (!(value is null))
+                if (value != null)
                 {
                     add = Document.CreateElement("add");
                     add.SetAttribute("name", name);
@@ -92,7 +92,7 @@ namespace Com.Dordaren.InstallerActions
                     connectionStrings.AppendChild(add);
                 }
             }
-            else if (value is null)
+            else if (value == null)
             {
                 connectionStrings.RemoveChild(add);
             }
@@ -165,7 +165,7 @@ namespace Com.Dordaren.InstallerActions
 			}
 		}
 
-		public void Save()
+		public new void Save()
 		{
 			Common.DbConnectionInfo dbInfo = new Common.DbConnectionInfo();
 			dbInfo.InitialCatalog = m_database;
